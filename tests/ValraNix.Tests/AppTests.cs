@@ -69,8 +69,14 @@ namespace ValraNix.Tests
             Assert.Contains("== [MenuPage] Menu\nTous les cantiques\nMes cantiques favoris\nL'agenda des Chantés Nwel\nDésactiver le mode nuit\nÀ propos", screen);
             Assert.Contains("== [ItemsPage] Mes cantiques favoris", screen);
             Assert.Contains("== [EventsPage]", screen);
-            Assert.Contains("== [AboutPage] À propos\nChanté Nwel par Cytezo 2.0\nCette application vous est offerte par Cytezo.", screen);
+            Assert.Contains("== [AboutPage] À propos", screen);
             Assert.StartsWith("== [ItemsPage] Tous les cantiques", Last(screen));
+        }
+
+        [Fact]
+        public void About_ShowsTitleAndText()
+        {
+            Assert.Equal("== [AboutPage] À propos\nChanté Nwel par Cytezo 2.0\nCette application vous est offerte par Cytezo.\n", Last(Run("menu\ntap À propos").screen));
         }
 
         [Fact]
