@@ -14,7 +14,6 @@ namespace ValraNix.Views
 
         public MainPage()
         {
-            FlyoutLayoutBehavior = FlyoutLayoutBehavior.Popover;
             Flyout = new MenuPage();
             Detail = menuPages[(int)MenuItemType.AllItems] = new NavigationPage(new ItemsPage());
         }
