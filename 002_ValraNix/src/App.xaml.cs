@@ -36,9 +36,13 @@ namespace ValraNix
             InitializeComponent();
 
             DependencyService.Register<DataStore>();
-            AppCenter.Start(SDKForiOs,
-                   typeof(Analytics), typeof(Crashes)
-            );
+            // iOS waits for the user's tracking consent in OnStart.
+            if (DeviceInfo.Platform != DevicePlatform.iOS)
+            {
+                AppCenter.Start(SDKForiOs,
+                       typeof(Analytics), typeof(Crashes)
+                );
+            }
 
             if (DeviceInfo.Platform == DevicePlatform.Android)
             {

@@ -37,6 +37,8 @@ namespace ValraNix.ViewModels
             HttpResponseMessage response = await httpClient.GetAsync(Constants.BizoukUrl);
 
             string json = await response.Content.ReadAsStringAsync();
+            response.Dispose();
+            httpClient.Dispose();
 
             HtmlDocument htmlDoc = new HtmlDocument();
             htmlDoc.LoadHtml(json);
@@ -85,7 +87,7 @@ namespace ValraNix.ViewModels
                 {
                     Time = System.Net.WebUtility.HtmlDecode(date) + " | " + System.Net.WebUtility.HtmlDecode(time),
                     Description = "<a rel='noreferrer noopener' target='_blank' href='" + detail + "'>" + place + "</a>" + "\n" +
-                    System.Net.WebUtility.HtmlDecode(detail).Remove(0, 1).Trim()
+                    detail.Trim()
                 };
 
                 evenList.Add(even); ;

@@ -27,8 +27,9 @@ namespace ValraNix.Views
 
         protected virtual void RefreshColors()
         {
-            // Runs on every appearance and every night-mode message, so the dictionary from
-            // SetColorDictionary is added to Resources again each time rather than replaced.
+            // Runs on every appearance and every night-mode message: the dictionary from
+            // SetColorDictionary replaces the one added before.
+            Resources.MergedDictionaries.Clear();
             Resources.Add(NightModelHelper.SetColorDictionary());
         }
     }
