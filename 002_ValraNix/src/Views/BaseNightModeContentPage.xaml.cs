@@ -14,7 +14,7 @@ namespace ValraNix.Views
             InitializeComponent();
 
             // Any sender type matches, so a message from any source refreshes this page.
-            MessagingCenter.Subscribe<object>(this, NightModelHelper.NightModePreference, sender =>
+            MessagingCenter.Subscribe<object>(this, NightModeHelper.NightModePreference, sender =>
             {
                 RefreshColors();
             });
@@ -30,7 +30,7 @@ namespace ValraNix.Views
             // Runs on every appearance and every night-mode message: the dictionary from
             // SetColorDictionary replaces the one added before.
             Resources.MergedDictionaries.Clear();
-            Resources.Add(NightModelHelper.SetColorDictionary());
+            Resources.Add(NightModeHelper.SetColorDictionary());
         }
     }
 }

@@ -30,7 +30,7 @@ namespace ValraNix.Views
                 new HomeMenuItem { Id = MenuItemType.AllItems, Title="Tous les cantiques" },
                 new HomeMenuItem { Id = MenuItemType.Favorites, Title="Mes cantiques favoris" },
                 new HomeMenuItem { Id = MenuItemType.Agenda, Title="L'agenda des Chantés Nwel" },
-                new HomeMenuItem { Id = MenuItemType.NightMode, Title=NightModelHelper.GetNightModeMenuTitle() },
+                new HomeMenuItem { Id = MenuItemType.NightMode, Title=NightModeHelper.GetNightModeMenuTitle() },
                 new HomeMenuItem { Id = MenuItemType.About, Title = "À propos" },
             };
 
@@ -51,9 +51,9 @@ namespace ValraNix.Views
                     // highlighted. Because this raises ItemSelected again with a page entry, it
                     // also navigates to that page again.
                     ListViewMenu.SelectedItem = menuItems.Where(m => (int)m.Id == currentMenuItemId).First();
-                    NightModelHelper.ToggleNightMode();
+                    NightModeHelper.ToggleNightMode();
                     // Updates the label so it matches the mode that was just switched.
-                    menuItems.Where(m => m.Id == MenuItemType.NightMode).First().Title = NightModelHelper.GetNightModeMenuTitle();
+                    menuItems.Where(m => m.Id == MenuItemType.NightMode).First().Title = NightModeHelper.GetNightModeMenuTitle();
                     RootPage.IsPresented = false;
                 }
                 else

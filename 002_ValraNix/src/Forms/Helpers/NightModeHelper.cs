@@ -5,7 +5,7 @@ using Xamarin.Forms;
 
 namespace ValraNix.Forms.Helpers
 {
-    public static class NightModelHelper
+    public static class NightModeHelper
     {
         /// <summary>
         /// Dark theme maps each key to the resource of the same name; the bright map redirects the
