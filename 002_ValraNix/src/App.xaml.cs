@@ -21,7 +21,7 @@ namespace ValraNix
         /// One string holds both platform secrets, as "ios=...;android=...", so App Center can pick
         /// the right one.
         /// </summary>
-        private const string SDKForiOs = "ios={APPCENTER_IOS_APP_SECRET};android={APPCENTER_ANDROID_APP_SECRET}";
+        private const string AppCenterSecrets = "ios={APPCENTER_IOS_APP_SECRET};android={APPCENTER_ANDROID_APP_SECRET}";
         #endregion
 
         #endregion
@@ -39,7 +39,7 @@ namespace ValraNix
             // iOS waits for the user's tracking consent in OnStart.
             if (DeviceInfo.Platform != DevicePlatform.iOS)
             {
-                AppCenter.Start(SDKForiOs,
+                AppCenter.Start(AppCenterSecrets,
                        typeof(Analytics), typeof(Crashes)
                 );
             }
@@ -102,7 +102,7 @@ namespace ValraNix
             //If Authorize then start tracking
             if (status == PermissionStatus.Granted)
             {
-                AppCenter.Start(SDKForiOs,
+                AppCenter.Start(AppCenterSecrets,
                        typeof(Analytics), typeof(Crashes));
             }
         }
