@@ -27,7 +27,7 @@ namespace ValraNix.ViewModels
             set => SetProperty(ref _isLoading, value);
         }
 
-        public Command ItemTaped { get; set; }
+        public Command ItemTapped { get; set; }
 
         public async Task<IEnumerable<Event>> getEventFromBizoukAsync()
         {
@@ -36,40 +36,40 @@ namespace ValraNix.ViewModels
             // The page is downloaded as HTML and parsed, not read as JSON.
             HttpResponseMessage response = await httpClient.GetAsync(Constants.BizoukUrl);
 
-            string json = await response.Content.ReadAsStringAsync();
+            string html = await response.Content.ReadAsStringAsync();
             response.Dispose();
             httpClient.Dispose();
 
             HtmlDocument htmlDoc = new HtmlDocument();
-            htmlDoc.LoadHtml(json);
+            htmlDoc.LoadHtml(html);
 
             // Only the body of the first table with this class is read. All rows come from it.
-            var x = htmlDoc.DocumentNode.SelectSingleNode("//table[@class='bizouk_table']/tbody");   // first matching XPath
+            var tableBody = htmlDoc.DocumentNode.SelectSingleNode("//table[@class='bizouk_table']/tbody");   // first matching XPath
 
-            var all = x.InnerHtml.Trim();
+            var all = tableBody.InnerHtml.Trim();
 
             // Position just past the first "<tr>" tag.
-            var first = all.IndexOf("<tr>") + "<tr>".Trim().Length;
+            var first = all.IndexOf("<tr>") + "<tr>".Length;
             // Position five characters before the last "</tr>". Substring uses it as a length, not
             // as an end index.
-            var last = all.LastIndexOf("</tr>") - "</tr>".Trim().Length;
+            var last = all.LastIndexOf("</tr>") - "</tr>".Length;
 
             // Remove(0, 1) drops the first character left after the opening tag.
-            var vall = all.Substring(first, last).Remove(0, 1).Trim();
+            var rowsHtml = all.Substring(first, last).Remove(0, 1).Trim();
 
             // Rows are split on this exact newline layout. If the markup changes, everything comes
             // back as one piece.
-            var rows = vall.Split(new[] { "</tr>\n<tr>\n" }, StringSplitOptions.None);
+            var rows = rowsHtml.Split(new[] { "</tr>\n<tr>\n" }, StringSplitOptions.None);
 
-            var evenList = new List<Event>();
+            var eventList = new List<Event>();
 
 
-            foreach(var anEvent in rows)
+            foreach(var row in rows)
             {
                 // Each row is parsed as its own document, so the "//td" queries below find that
                 // row's cells.
                 var innerDoc = new HtmlDocument();
-                innerDoc.LoadHtml(anEvent);
+                innerDoc.LoadHtml(row);
                 
 
                 var date = innerDoc.DocumentNode.SelectSingleNode("//td[@class='bizouk_evt_date']").ChildNodes[0].InnerHtml;
@@ -83,17 +83,17 @@ namespace ValraNix.ViewModels
 
                 // The time becomes "date | time". The description is a link to the place followed
                 // by the detail text.
-                var even = new Event()
+                var anEvent = new Event()
                 {
-                    Time = System.Net.WebUtility.HtmlDecode(date) + " | " + System.Net.WebUtility.HtmlDecode(time),
+                    Time = WebUtility.HtmlDecode(date) + " | " + WebUtility.HtmlDecode(time),
                     Description = "<a rel='noreferrer noopener' target='_blank' href='" + detail + "'>" + place + "</a>" + "\n" +
                     detail.Trim()
                 };
 
-                evenList.Add(even); ;
+                eventList.Add(anEvent);
             }
 
-            return evenList;
+            return eventList;
         }
 
         public async Task RefreshEventsAsync()
