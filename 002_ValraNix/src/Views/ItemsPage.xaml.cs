@@ -82,14 +82,12 @@ namespace ValraNix.Views
             // "favviewMode"; no filter uses "viewMode". Defaults to "grid".
             var preferenceName = string.IsNullOrEmpty(filter) ? "viewMode" : filter + "viewMode";
             var preferenceDefaultValue = "grid";
-            var viewMode = Preferences.Get(preferenceName, preferenceDefaultValue);
-            return viewMode;
+            return Preferences.Get(preferenceName, preferenceDefaultValue);
         }
 
         string GetViewModePreferenceName()
         {
-            var preferenceName = string.IsNullOrEmpty(filter) ? "viewMode" : filter + "viewMode";
-            return preferenceName;
+            return string.IsNullOrEmpty(filter) ? "viewMode" : filter + "viewMode";
         }
 
         void SetViewMode()
@@ -97,19 +95,19 @@ namespace ValraNix.Views
             var preferenceName = GetViewModePreferenceName();
             var viewMode = GetViewMode();
             // Any stored value other than "list" or "grid" switches to "list".
-            var new_ViewMode = "list";
+            var newViewMode = "list";
 
             switch (viewMode)
             {
                 case "list":
-                    new_ViewMode = "grid";
+                    newViewMode = "grid";
                     break;
                 case "grid":
-                    new_ViewMode = "list";
+                    newViewMode = "list";
                     break;
             }
-            Preferences.Set(preferenceName, new_ViewMode);
-            RefreshListLayout(new_ViewMode);
+            Preferences.Set(preferenceName, newViewMode);
+            RefreshListLayout(newViewMode);
             // The header icon binds to ViewMode through the page, so it refreshes only when this
             // notification is raised.
             OnPropertyChanged("ViewMode");
