@@ -16,11 +16,12 @@ namespace ValraNix.Views
 
         MainPage RootPage => Application.Current.MainPage as MainPage;
 
-        int currentMenuItemId;
         /// <summary>
         /// Holds the id of the last page opened from the menu, so the night-mode toggle can put the
         /// selection back on it.
         /// </summary>
+        int currentMenuItemId;
+
         public MenuPage()
         {
             InitializeComponent();
