@@ -28,9 +28,9 @@ namespace ValraNix.Views
         protected virtual void RefreshColors()
         {
             // Runs on every appearance and every night-mode message: the dictionary from
-            // SetColorDictionary replaces the one added before.
+            // GetColorDictionary replaces the one added before.
             Resources.MergedDictionaries.Clear();
-            Resources.Add(NightModeHelper.SetColorDictionary());
+            Resources.Add(NightModeHelper.GetColorDictionary());
         }
     }
 }

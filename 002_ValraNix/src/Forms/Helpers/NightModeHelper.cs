@@ -36,7 +36,7 @@ namespace ValraNix.Forms.Helpers
         /// Builds a fresh dictionary of the five theme keys from Application.Current.Resources, so
         /// those resources must already be loaded or the lookup throws.
         /// </summary>
-        public static ResourceDictionary SetColorDictionary()
+        public static ResourceDictionary GetColorDictionary()
         {
             var colorSwitch = IsNightMode() ? DarkColors : BrightColors;
             var dict = new ResourceDictionary();
